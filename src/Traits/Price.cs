@@ -1,0 +1,14 @@
+using ProjectGimli.Abstractions.Traits;
+
+namespace ProjectGimli.Impl.Traits;
+
+/// <summary>
+/// Selling price trait, stored on an item under its Key.
+/// </summary>
+public class Price : ITrait
+{
+    public decimal Amount { get; set; }
+    public string Key { get; set; } = string.Empty;
+    public string Name { get; set; } = string.Empty;
+    public string Currency { get; set; } = string.Empty;
+}
