@@ -1,7 +1,7 @@
 using ProjectGimli.Abstractions.Warehouses.Builders;
 using ProjectGimli.Abstractions.Warehouses.Models;
 using ProjectGimli.Impl.Common.Extensions;
-using Models_Warehouse = ProjectGimli.Impl.Warehouses.Models.Warehouse;
+using ProjectGimli.Impl.Warehouses.Models;
 
 namespace ProjectGimli.Impl.Warehouses.Builders;
 
@@ -10,7 +10,7 @@ namespace ProjectGimli.Impl.Warehouses.Builders;
 /// </summary>
 public sealed class WarehouseBuilder : IWarehouseBuilder
 {
-    private readonly Models_Warehouse _warehouse = new();
+    private readonly Warehouse _warehouse = new();
 
     public IWarehouse Build()
     {
