@@ -10,7 +10,7 @@ namespace ProjectGimli.Impl.Warehouses.Builders;
 /// </summary>
 public class LocationBuilder : ILocationBuilder
 {
-    private readonly Abstractions.Warehouses.Models.Location _location = new();
+    private readonly Location _location = new();
 
     public LocationBuilder()
     {
