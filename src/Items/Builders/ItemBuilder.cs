@@ -1,5 +1,3 @@
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using ProjectGimli.Abstractions.Accessories.Models;
 using ProjectGimli.Abstractions.Items.Builders;
 using ProjectGimli.Abstractions.Items.DTOs.Requests;
